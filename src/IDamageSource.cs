@@ -1,0 +1,7 @@
+/// <summary>
+/// Anything that hurts the player on contact.
+/// </summary>
+public interface IDamageSource
+{
+    float GetDamageValue();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Anything a player attack can hurt.
+/// </summary>
+public interface IEnemyHealth
+{
+    void TakeDamage(float damage);
+}
