@@ -1,10 +1,6 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
-
-// The engine stand-in's state is static, as Unity's is.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class MaskInventoryTests
 {
@@ -20,8 +16,7 @@ public class MaskInventoryTests
         Engine.Reset();
         if (resting != null)
         {
-            GameState state = new GameObject("GameState").AddComponent<GameState>();
-            typeof(GameState).GetField("isResting", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(state, resting.Value);
+            Scenes.Set(new GameObject("GameState").AddComponent<GameState>(), "isResting", resting.Value);
         }
         return new GameObject("Player").AddComponent<MaskInventory>();
     }
