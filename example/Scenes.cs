@@ -54,6 +54,14 @@ public static class Scenes
             Set(Box(masks[i].maskID + " Pickup", new Vector2(pickupX[i], 0.5f), Vector2.one, true).AddComponent<MaskPickup>(), "maskDefinition", masks[i]);
         Box("SpikeRespawnPoint", new Vector2(-8.5f, 0.5f), Vector2.one, true).AddComponent<SpikeRespawnPoint>();
         Box("Spikes", new Vector2(-10.5f, 0.25f), new Vector2(1f, 0.5f), true).AddComponent<Spikes>();
+        // The first within a plain mask's reach of the attack point, the second within the Sad mask's.
+        float[] fishX = { 1.8f, 3.3f };
+        for (int i = 0; i < fishX.Length; i++)
+        {
+            GameObject fish = Box("Fish " + (i + 1), new Vector2(fishX[i], 0.5f), Vector2.one, true);
+            fish.layer = EnemyLayer;
+            fish.AddComponent<Fish>();
+        }
         Hud();
         Backpack();
         PauseMenu();
