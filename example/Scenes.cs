@@ -24,8 +24,9 @@ public static class Scenes
             Mask("Sadness", ScriptableObject.CreateInstance<SadnessMaskAbility>()),
             Mask("Shame", ScriptableObject.CreateInstance<ShameMaskAbility>()),
             Mask("Silence", ScriptableObject.CreateInstance<SilenceMaskAbility>()),
-            Mask("Happiness", null)
+            Mask("Happiness", ScriptableObject.CreateInstance<HappinessMaskAbility>())
         };
+        Set(masks[4].ability, "wallLayers", (LayerMask)(1 << WallLayer));
         Engine.RegisterScene("level", BuildLevel);
         Engine.RegisterScene("resting", BuildResting);
         Engine.LoadScene("level");
@@ -48,8 +49,8 @@ public static class Scenes
         new GameObject("GameState").AddComponent<GameState>();
         Floor();
         Player();
-        Box("Wall", new Vector2(-16.5f, 4f), new Vector2(1f, 8f), false).layer = WallLayer;
-        float[] pickupX = { -2f, -3.5f, -5f, -6.5f, -13f };
+        Box("Wall", new Vector2(9.5f, 4f), new Vector2(1f, 8f), false).layer = WallLayer;
+        float[] pickupX = { -2f, -3.5f, -5f, -6.5f, 6f };
         for (int i = 0; i < masks.Length; i++)
             Set(Box(masks[i].maskID + " Pickup", new Vector2(pickupX[i], 0.5f), Vector2.one, true).AddComponent<MaskPickup>(), "maskDefinition", masks[i]);
         Box("SpikeRespawnPoint", new Vector2(-8.5f, 0.5f), Vector2.one, true).AddComponent<SpikeRespawnPoint>();
@@ -94,13 +95,13 @@ public static class Scenes
         return child;
     }
 
-    /// <summary>Its top at y 0, with a trigger a little taller that a standing player touches.</summary>
+    /// <summary>From x -20 to 9, its top at y 0, with a trigger a little taller that a standing player touches.</summary>
     private static void Floor()
     {
-        GameObject floor = Box("Floor", new Vector2(-6f, -0.5f), new Vector2(28f, 1f), false);
+        GameObject floor = Box("Floor", new Vector2(-5.5f, -0.5f), new Vector2(29f, 1f), false);
         floor.tag = "Floor";
         BoxCollider2D top = floor.AddComponent<BoxCollider2D>();
-        top.size = new Vector2(28f, 1.2f);
+        top.size = new Vector2(29f, 1.2f);
         top.offset = new Vector2(0f, 0.1f);
         top.isTrigger = true;
     }

@@ -45,8 +45,7 @@ public class HappinessMaskRuntime : MaskAbilityRuntime
             // Wall jump: tap jump while climbing walls.
             if (Input.GetKeyDown(KeyCode.Space))
             {
-                // Sign of the input; Mathf.Sign returns 1 for zero, so the fallback below only
-                // runs if the input is NaN-free and exactly matched.
+                // Sign of the input, which is never zero here: the wall check needs input.
                 float wallDir = Mathf.Sign(context.HorizontalInput);
                 if (Mathf.Approximately(wallDir, 0f))
                     wallDir = transform.localScale.x >= 0f ? 1f : -1f;
@@ -63,7 +62,7 @@ public class HappinessMaskRuntime : MaskAbilityRuntime
     private bool IsTouchingWall(float horizontalInput)
     {
         float direction = Mathf.Sign(horizontalInput);
-        if (Mathf.Approximately(direction, 0f))
+        if (Mathf.Approximately(horizontalInput, 0f))
             return false;
 
         // Casts from the transform pivot, so checkDistance must reach past the collider's
