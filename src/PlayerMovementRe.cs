@@ -65,7 +65,7 @@ public class PlayerMovementRe : MonoBehaviour
         if (isSprinting)
         {
             // Apply the burst force in FixedUpdate for smooth propulsion
-            float dir = Mathf.Sign(horizontal);
+            float dir = facingRight ? 1f : -1f;
             rb.AddForce(new Vector2(dir * sprintForce, 0f), ForceMode2D.Force);
 
             // Sprint ends when timer runs out
