@@ -51,10 +51,9 @@ public class HappinessMaskRuntime : MaskAbilityRuntime
                     wallDir = transform.localScale.x >= 0f ? 1f : -1f;
 
                 // Jump away from the wall (opposite to where we're trying to move).
-                Vector2 jumpVelocity = new Vector2(-wallDir * wallJumpHForce, wallJumpVForce);
                 // Replaces the whole velocity, so horizontal speed from before the jump is
                 // discarded.
-                Body.velocity = jumpVelocity;
+                Body.velocity = new Vector2(-wallDir * wallJumpHForce, wallJumpVForce);
             }
         }
     }

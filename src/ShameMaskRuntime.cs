@@ -34,8 +34,7 @@ public class ShameMaskRuntime : MaskAbilityRuntime
         if (!usedDoubleJump && Input.GetKeyDown(KeyCode.Space))
         {
             // Default multiplier 1 gives the same force as a normal jump.
-            float extra = Movement.jumpForce * forceMultiplier;
-            Movement.ExternalJump(extra);
+            Movement.ExternalJump(Movement.jumpForce * forceMultiplier);
             usedDoubleJump = true;
             Mask.ReduceDurability(durabilityCost);
         }
