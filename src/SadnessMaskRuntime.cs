@@ -11,7 +11,7 @@ public class SadnessMaskRuntime : MaskAbilityRuntime
     public void Configure(float shieldValue, int durabilityCost)
     {
         this.shieldValue = shieldValue;
-        this.cost = durabilityCost;
+        cost = durabilityCost;
     }
 
     public void ActivateShield()
